@@ -10,6 +10,8 @@ using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
 using System.Resources;
 using DrameTec;
+
+[assembly: WebResource("DrameTec.Flyout2.script.flyout2.min.js", "text/javascript")]
  
 namespace DrameTec.Flyout2
 {
