@@ -5,7 +5,7 @@
 <head runat="server">
 	<title>DrameTec.Flyout2 example</title>
 	<style type="text/css">
-		body { font-family: sans-serif; font-size: 14px; }
+		body { position: relative; margin: 20px 140px; font-family: sans-serif; font-size: 14px; }
 		.target { display: inline-block; margin: 8px 24px 8px 0; padding: 8px 14px; border: 1px solid #668; background: #eef; cursor: pointer; }
 		.box { width: 220px; padding: 10px; border: 1px solid #555; background: #ffd; }
 		.handle { margin: -10px -10px 8px; padding: 4px 10px; background: #446; color: #fff; }
@@ -34,7 +34,7 @@
 	<span id="multiB" class="target">Target B</span>
 	<span id="multiLabel" class="target">Hover: opens at C</span>
 	<span id="multiC" class="target">C</span>
-	<dt:Flyout runat="server" ID="MultiFlyout" AttachTo="multiA, multiB, multiLabel[multiC]" Position="BOTTOM_LEFT">
+	<dt:Flyout runat="server" ID="MultiFlyout" AttachTo="multiA, multiB, multiLabel[multiC]">
 		<div class="box">Each target has its own copy of this flyout.</div>
 	</dt:Flyout>
 

@@ -42,6 +42,26 @@ function launchBrowser()
 		'--disable-background-networking', '--disable-component-update', '--disable-sync', '--no-first-run'] });
 }
 
+// Starts both sites and the browser before the file's tests and stops them after; the returned
+// object holds them.
+function setup(test)
+{
+	var run = {};
+	test.before(async function ()
+	{
+		run.example = await startHost('example');
+		run.pages = await startHost('pages');
+		run.browser = await launchBrowser();
+	});
+	test.after(async function ()
+	{
+		if (run.browser) await run.browser.close();
+		if (run.example) await run.example.stop();
+		if (run.pages) await run.pages.stop();
+	});
+	return run;
+}
+
 // Opens url in a new page; errors collects page errors and dialogs collects alert texts.
 async function openPage(browser, url)
 {
@@ -57,4 +77,28 @@ async function openPage(browser, url)
 	return page;
 }
 
-module.exports = { startHost: startHost, launchBrowser: launchBrowser, openPage: openPage };
+// The element's box in the window, its computed opacity and display.
+function box(page, id)
+{
+	return page.evaluate(function (id)
+	{
+		var el = document.getElementById(id), r = el.getBoundingClientRect(), s = getComputedStyle(el);
+		return { left: r.left, top: r.top, width: r.width, height: r.height, right: r.right, bottom: r.bottom, opacity: Number(s.opacity), display: s.display };
+	}, id);
+}
+
+// Polls the box of id until test(box) holds, and returns it.
+async function waitBox(page, id, test)
+{
+	for (var deadline = Date.now() + 10000; ; )
+	{
+		var b = await box(page, id);
+		if (test(b))
+			return b;
+		if (Date.now() > deadline)
+			throw new Error('box of ' + id + ' stayed ' + JSON.stringify(b));
+		await page.waitForTimeout(50);
+	}
+}
+
+module.exports = { setup: setup, openPage: openPage, box: box, waitBox: waitBox };
