@@ -570,15 +570,15 @@ namespace DrameTec.Flyout2
             
             // Depth-first search. The first control whose server ID matches wins, even when a
             // deeper control has the same ID.
-            foreach (Control controlascii in where.Controls)
+            foreach (Control child in where.Controls)
             {
                  // An empty id matches the first child at any level, so callers must skip lookups
                  // with an empty id.
-                 if (controlascii.ID == id || id=="")
-                    return controlascii;
-                else if (controlascii.HasControls())
+                 if (child.ID == id || id=="")
+                    return child;
+                else if (child.HasControls())
                 {
-                    object returnedControl = findControl(controlascii, id);
+                    object returnedControl = findControl(child, id);
                     if (returnedControl != null)
                         return returnedControl;
                 }
