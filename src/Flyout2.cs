@@ -564,7 +564,7 @@ namespace DrameTec.Flyout2
             }
         }
 
-        private object findControl(Control where, string id)
+        private Control findControl(Control where, string id)
         {
             if (where==null) return null;
             
@@ -578,7 +578,7 @@ namespace DrameTec.Flyout2
                     return child;
                 else if (child.HasControls())
                 {
-                    object returnedControl = findControl(child, id);
+                    Control returnedControl = findControl(child, id);
                     if (returnedControl != null)
                         return returnedControl;
                 }
@@ -644,7 +644,7 @@ namespace DrameTec.Flyout2
                 // The search starts at the naming container, so the server ID is turned into its
                 // rendered ClientID. If nothing is found, the raw text is passed to the script as
                 // the element id.
-                Control atObject =(Control) findControl(this.NamingContainer, attachto);
+                Control atObject =findControl(this.NamingContainer, attachto);
                 if (atObject!=null)
                    attachto = atObject.ClientID;
             }
@@ -654,7 +654,7 @@ namespace DrameTec.Flyout2
             Control ttHTML = null;
             if (attachtotagname!="")
             {
-                ttHTML = (Control)findControl(this.NamingContainer, attachtotagname);
+                ttHTML = findControl(this.NamingContainer, attachtotagname);
                  if (ttHTML!=null)
                    sb.AppendFormat("'{0}'",ttHTML.ClientID);
             }
