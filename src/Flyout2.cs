@@ -651,16 +651,16 @@ namespace DrameTec.Flyout2
             sb.AppendFormat("'{0}'",attachto);
             sb.Append(",");
 
-            Control ttHTML = null;
+            Control tagControl = null;
             if (attachtotagname!="")
             {
-                ttHTML = findControl(this.NamingContainer, attachtotagname);
-                 if (ttHTML!=null)
-                   sb.AppendFormat("'{0}'",ttHTML.ClientID);
+                tagControl = findControl(this.NamingContainer, attachtotagname);
+                 if (tagControl!=null)
+                   sb.AppendFormat("'{0}'",tagControl.ClientID);
             }
             // When there is no tag part, or it cannot be found, the raw tag text (possibly empty)
             // is still written, so the argument count stays fixed.
-            if (ttHTML==null)
+            if (tagControl==null)
                 sb.AppendFormat("'{0}'",attachtotagname);
             sb.Append(",");
             sb.AppendFormat("'{0}'",ClientID+"_content");
