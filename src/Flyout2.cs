@@ -601,7 +601,6 @@ namespace DrameTec.Flyout2
                 tmpcount =textIDs.LastIndexOf(",");
                 string tmp= textIDs.Substring(tmpcount+1);
                 textIDs = tmpcount>0 ? textIDs.Substring(0,tmpcount):textIDs;
-                tmp =tmp.Trim();
                 templist.Add(tmp.Trim());
             }
             return templist;
