@@ -614,16 +614,16 @@ namespace DrameTec.Flyout2
             StringBuilder sb = new StringBuilder();
             if (inscript)
                 sb.Append("<script type='text/javascript' >");
-            sb.AppendFormat("var {0};",realID.ToString());
-            sb.AppendFormat("function init{0}(attempt)",realID.ToString());
+            sb.AppendFormat("var {0};",realID);
+            sb.AppendFormat("function init{0}(attempt)",realID);
             sb.Append("{");
             sb.Append("try");
             sb.Append("{");
             // The constructor arguments are positional, so their order here must match the client
             // Flyout2 constructor. Enums render as their member names (for example
             // 'BOTTOM_CENTER') and booleans as lowercase true or false.
-            sb.AppendFormat("if(typeof __flyoutGlobal.styleTopMargin == 'undefined')__flyoutGlobal.executeMargins();{0}=new Flyout2(",realID.ToString());
-            sb.AppendFormat("'{0}'",realID.ToString());
+            sb.AppendFormat("if(typeof __flyoutGlobal.styleTopMargin == 'undefined')__flyoutGlobal.executeMargins();{0}=new Flyout2(",realID);
+            sb.AppendFormat("'{0}'",realID);
             sb.Append(",");
             string attachtotagname="";
             // Same "tag[id]" split as getcorrectAttachTo. The part before "[" is the tag element
@@ -797,17 +797,17 @@ namespace DrameTec.Flyout2
             // zero-delay timeout, so earlier handlers run first.
             if (myScriptManager.isAjax)
             {
-                sb.AppendFormat("init{0}(1);",realID.ToString());
+                sb.AppendFormat("init{0}(1);",realID);
             }
             else
             {
                 // The old handler is kept in a global named after realID, so several flyouts on
                 // one page each chain the handler before them.
-                sb.AppendFormat("old{0}load = window.onload;",realID.ToString());
+                sb.AppendFormat("old{0}load = window.onload;",realID);
                 sb.Append("window.onload=function(evt)");
                 sb.Append("{");
-                sb.AppendFormat("if (old{0}load!=null) old{0}load();",realID.ToString());
-                sb.Append("setTimeout(function(){init" + realID.ToString() + "(0);},0);" );
+                sb.AppendFormat("if (old{0}load!=null) old{0}load();",realID);
+                sb.Append("setTimeout(function(){init" + realID + "(0);},0);" );
                 sb.Append("};");                       
             }
             
