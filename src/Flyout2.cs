@@ -371,8 +371,8 @@ namespace DrameTec.Flyout2
         /// </summary>
         internal string registerDragPanel(DragPanel dp)
         {
-            ((ArrayList)ViewState["dragpanels"]).Add(dp);
-            int count= ((ArrayList)ViewState["dragpanels"]).Count -1;
+            DragPanels.Add(dp);
+            int count= DragPanels.Count -1;
             return ClientID+"_dnd_"+count;
         }
         
